@@ -184,6 +184,7 @@ namespace App.Catapult
 			StringBuilder sb2 = new StringBuilder();
 			sb2.AppendLine(LocalizedStrings.Get(6, "In trial mode, all output will be scrambled by randomly altering letters."));
 			LicenseController.TrialLimitations = sb2.ToString();
+			LicenseController.EmailBody = ComputeEmailBody();
 
 			CheckForUpdatesController = new CheckForUpdatesController(RegistryRoot);
 
