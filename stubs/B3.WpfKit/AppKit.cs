@@ -118,11 +118,13 @@ namespace B3.AppKit
 		public virtual void RunEditor(Editor editor, IUrl url)
 		{
 			string key = "HKEY_CURRENT_USER\\Software\\" + RegistryRoot;
-			if (Registry.GetValue(key, "FirstRun", null) == null)
+			object recorded = Registry.GetValue(key, "FirstRun", null);
+			if (recorded == null)
 			{
-				Registry.SetValue(key, "FirstRun", DateTime.Now.Ticks.ToString());
+				recorded = DateTime.Now.Ticks.ToString();
+				Registry.SetValue(key, "FirstRun", recorded);
 			}
-			DateTime firstRun = new DateTime(long.Parse((string)Registry.GetValue(key, "FirstRun", null)));
+			DateTime firstRun = new DateTime(long.Parse((string)recorded));
 			if ((ExpiresOn < DateTime.Now) || (firstRun.AddDays(LicenseController.TrialLength) < DateTime.Now))
 			{
 				editor.IsForceClosing = true;
