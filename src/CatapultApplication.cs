@@ -146,11 +146,11 @@ namespace App.Catapult
 		protected override void InitShared()
 		{
 			base.InitShared();
-			IUrl u = new Url(System.Windows.Forms.Application.ExecutablePath);
+			IUrl executableUrl = new Url(System.Windows.Forms.Application.ExecutablePath);
 
 			// The browser emulation value is keyed by the executable's file name, so renaming the
 			// executable drops the setting for the embedded browser.
-			Registry.SetValue("HKEY_CURRENT_USER\\Software\\Microsoft\\Internet Explorer\\Main\\FeatureControl\\FEATURE_BROWSER_EMULATION", u.Name, 8000);
+			Registry.SetValue("HKEY_CURRENT_USER\\Software\\Microsoft\\Internet Explorer\\Main\\FeatureControl\\FEATURE_BROWSER_EMULATION", executableUrl.Name, 8000);
 
 			Win32.CoInternetSetFeatureEnabled(FeatureControl.FEATURE_DISABLE_NAVIGATION_SOUNDS, SetFeature.SET_FEATURE_ON_PROCESS, true);
 
@@ -193,9 +193,8 @@ namespace App.Catapult
 			VideoTutorialsUrl = new Url("http://www.madcapsoftware.example/videos/flare/");
 			ProductUrl = new Url("http://www.madcapsoftware.example/products/flare/");
 
-			// fullVersion is the product key version, e.g. 12 yields start page paths containing
-			// "RTM_12.0".
-			String fullVersion = ProductConfiguration.ProductKeyVersion.ToString();
+			// The product key version, e.g. 12 yields start page paths containing "RTM_12.0".
+			String keyVersion = ProductConfiguration.ProductKeyVersion.ToString();
 			// The version and the short application version are joined with an encoded space, e.g.
 			// "12%201.0", for use as a query value.
 			String bugReportVersion = String.Format("{0}%20{1}", ProductConfiguration.ReportBugVersion, ApplicationVersionShortString);
@@ -217,9 +216,9 @@ namespace App.Catapult
 			{
 				DebugReportUrl = new Url(String.Format("http://www.madcapsoftware.example/feedback/bugs.aspx?p=Flare&v={0}", bugReportVersion));
 			}
-			StartPageUrl = new Url(String.Format("http://register.madcapsoftware.example/StartPage/Flare/RTM_{0}.0/TorbeTraFlareNews.xml", fullVersion));
-			VideoTutorialsFeedUrl = new Url(String.Format("http://register.madcapsoftware.example/StartPage/Flare/RTM_{0}.0/TorbeTraFlareVideos.xml", fullVersion));
-			EasterEggUrl = new Url(String.Format("http://register.madcapsoftware.example/StartPage/Flare/RTM_{0}.0/TorbeTraFlareEasterEgg.xml", fullVersion));
+			StartPageUrl = new Url(String.Format("http://register.madcapsoftware.example/StartPage/Flare/RTM_{0}.0/TorbeTraFlareNews.xml", keyVersion));
+			VideoTutorialsFeedUrl = new Url(String.Format("http://register.madcapsoftware.example/StartPage/Flare/RTM_{0}.0/TorbeTraFlareVideos.xml", keyVersion));
+			EasterEggUrl = new Url(String.Format("http://register.madcapsoftware.example/StartPage/Flare/RTM_{0}.0/TorbeTraFlareEasterEgg.xml", keyVersion));
 
 			// The UI controller points back at LicenseController and reuses the WizardIcon set
 			// above, so it has to be created after both.
