@@ -5,8 +5,6 @@ using System.Windows.Threading;
 using B3.AppKit;
 using B3.ExceptionReportingKit;
 
-using App.Catapult;
-
 namespace App.Catapult
 {
 	/// <summary>
